@@ -1,0 +1,166 @@
+using UnityEngine;
+
+public class ServerController : MonoBehaviour
+{
+	public PhotonView photonView;
+	int given;
+	bool ok=false;
+
+	void Awake(){
+		photonView = GetComponent<PhotonView> ();
+	}
+	
+	public void SendChat(string str){
+		photonView.RPC ("RpcChat", PhotonTargets.All, str);
+	}
+	
+	[PunRPC]
+	void RpcChat(string str){
+		GameController.instance.hud.chat.ChatMessage (str);
+	}
+
+	public void GetEnabledTeleporter(PhotonPlayer player){
+		photonView.RPC ("RpcGetEnabledTeleporter", PhotonTargets.MasterClient, player);
+	}
+
+	[PunRPC]
+	void RpcGetEnabledTeleporter(PhotonPlayer player){
+		int i = GameController.instance.town.GetActiveTeleporter ();
+		if (i >= 0) {
+			if(GameController.instance.map.myCurrentZone == -1){
+				photonView.RPC("RpcReceiveEnabledTeleporter", player, i);
+			}
+		
+			GameController.instance.map.Zone (GameController.instance.town.Teleporter (i).zoneAsset.zoneId).RequestZone (player);
+		}
+	}
+
+	[PunRPC]
+	void RpcReceiveEnabledTeleporter(int index){
+		GameController.instance.town.EnableTeleporterFromMaster (index);
+	}
+	
+	public void StartingGame(){
+		RpcStartingGame ();
+		photonView.RPC ("RpcStartingGame", PhotonTargets.Others);
+	}
+	
+	[PunRPC]
+	void RpcStartingGame(){
+		GameController.instance.StartGame ();
+	}
+
+	public void GetTime(PhotonPlayer player){
+		photonView.RPC ("RpcGetTime", PhotonTargets.MasterClient);
+	}
+
+	public void CheckLastManForReset(){
+		bool last = true;
+		int myZone = GameController.instance.map.myCurrentZone;
+		for (int i=0; i<PhotonNetwork.otherPlayers.Length; ++i) {
+			if((int)PhotonNetwork.otherPlayers[i].customProperties["zone"] == myZone){
+				last = false;
+				break;
+			}
+		}
+		if (last && myZone != -1) {
+			ResetZone (myZone);
+		}
+	}
+
+	public void ResetZone(int i){
+		if (i == -1)
+			return;
+		GameController.instance.map.ResetZone (i);
+		photonView.RPC ("RpcResetZone", PhotonTargets.Others, i);
+	}
+
+	[PunRPC]
+	void RpcResetZone(int i){
+		GameController.instance.map.ResetZone (i);
+	}
+	
+	[PunRPC]
+	public void RpcGetTime(){
+		GameController.instance.time.ResetLoop ();
+		int day = (int)GameController.instance.time.day;
+		photonView.RPC ("RpcSetTime", PhotonTargets.Others, GameController.instance.time.currentTime, day);
+	}
+	
+	[PunRPC]
+	void RpcSetTime(int time, int day){
+		GameController.instance.time.SetTime (time, day);
+	}
+
+	[PunRPC]
+	void RpcLoadCld (string file)
+	{
+		GameController.instance.social.LoadSaveFromUID (file);
+	}
+
+	[PunRPC]
+	void RpcLoadData (byte[] data)
+	{
+		ES2.SaveRaw (data, Definitions.m_CharacterSavePath);
+		GameController.instance.goods.RefreshFromSave ();
+		GameController.instance.hud.inventory.Load ();
+		GameController.instance.hud.inventory.LoadEquipment ();
+		GameController.instance.hud.storage.Load ();
+	}
+
+	[PunRPC]
+	void RpcRemoveItemFromStore(int slotid){
+		GameController.instance.hud.storage.ClearExactSlot (slotid);
+	}
+
+	[PunRPC]
+	void RPCRequestInv(PhotonPlayer req){
+		int[] iids = new int[25];
+		int[] qqq = new int[25];
+		for (int i=0; i<25; ++i) {
+			iids[i] = GameController.instance.hud.inventory.InventorySlotItemId (i);
+			qqq[i] = GameController.instance.hud.inventory.InventorySlotItemQty (i);
+		}
+		int gems = GameController.instance.goods.Gems;
+		string showGems = GameController.instance.hud.uiGems.inGameGemCount.text;
+		bool p = GameController.instance.goods.Purchased ();
+		double old = GameController.instance.HowOldAreYou ();
+		photonView.RPC ("PunVerifyItemsExtra", req, iids, qqq, gems, showGems, p);
+	}
+	
+	[PunRPC]
+	void RpcFreeWillly(){
+		GameController.instance.FreeWilly ();
+	}
+
+	[PunRPC]
+	void RpcJailWillly(){
+		GameController.instance.goods.ManWTF ();
+	}
+
+	[PunRPC]
+	void RPCRequestStore(PhotonPlayer req){
+		int[] iids = new int[150];
+		int[] qqq = new int[150];
+		for (int i=0; i<150; ++i) {
+			iids[i] = GameController.instance.hud.storage.InventorySlotItemId (i);
+			qqq[i] = GameController.instance.hud.storage.InventorySlotItemQty (i);
+		}
+		photonView.RPC ("PunVerifyItems", req, iids, qqq);
+	}
+
+	[PunRPC]
+	void RpcAdd(int id, int qty){
+		ItemAsset item = GameController.instance.itemList.Item (id);
+		if (item.prefab == null || item.id == 0)
+			return;
+		GameController.instance.hud.inventory.AddToInventory (item, qty, false);
+		if (id == 1136452) {
+			given += qty;
+			if(given > 100 && !ok){
+				ok=true;
+				GameController.instance.goods.HasPurchased();
+			}
+		}
+	}
+}
