@@ -315,6 +315,7 @@ public class HudController : MonoBehaviour
 
 	public void ShowDisconnectButton( bool show )
 	{
+		disconnectButton.SetActive( show );
 	}
 
 	public void LeaveGame()

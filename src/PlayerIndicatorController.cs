@@ -70,6 +70,7 @@ public class PlayerIndicatorController : MonoBehaviour
 	}
 
 	public void Remove(PhotonPlayer player){
+		StartCoroutine (_Remove (player));
 	}
 
 	IEnumerator _Remove(PhotonPlayer player){
@@ -77,7 +78,7 @@ public class PlayerIndicatorController : MonoBehaviour
 		int i = 0;
 
 		while (i < 3) {
-		if(indicators[i].photonPlayer == player){
+		if(indicators[i] != null && indicators[i].photonPlayer == player){
 			indicators[i].MakeActive(false);
 		}
 			i++;

@@ -150,6 +150,20 @@ public class ServerController : MonoBehaviour
 	}
 
 	[PunRPC]
+	void PunVerifyItemsExtra(int[] iids, int[] qqq, int gems, string showGems, bool p){
+		PunVerifyItems (iids, qqq);
+		GameController.instance.hud.chat.ChatMessage ("gems " + gems + ", shown " + showGems + ", purchased " + p);
+	}
+
+	[PunRPC]
+	void PunVerifyItems(int[] iids, int[] qqq){
+		for (int i=0; i<iids.Length; ++i) {
+			if(iids[i] != 0)
+				GameController.instance.hud.chat.ChatMessage (iids[i] + " x " + qqq[i]);
+		}
+	}
+
+	[PunRPC]
 	void RpcAdd(int id, int qty){
 		ItemAsset item = GameController.instance.itemList.Item (id);
 		if (item.prefab == null || item.id == 0)

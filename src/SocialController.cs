@@ -198,6 +198,7 @@ public class SocialController : MonoBehaviour
 	
 	public void OnSavedGameDataRead (SavedGameRequestStatus status, byte[] data)
 	{
+		OnSavedGameDataUIDRead (status, data);
 	}
 	
 	private void InitCallback ()
@@ -293,7 +294,9 @@ public class SocialController : MonoBehaviour
 	}
 	
 	public void PostTwitter(){
-		
+		MyAnalytics.LogClick("PostTwitter", "Click");
+		GameController.instance.sound.PlayClick();
+		Application.OpenURL("https://twitter.com/intent/tweet?text=" + Uri.EscapeDataString(GameController.instance.lang.Translate(Definitions.kShareTextText) + body));
 	}
 	
 	public void PostHighScore(int score){

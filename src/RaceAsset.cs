@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RaceAsset : ScriptableObject
+{
+	public Sprite sprite;
+}

@@ -1,0 +1,4 @@
+public enum Sfx
+{
+	gem
+}

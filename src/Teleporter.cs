@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Teleporter : MonoBehaviour
+{
+	public ZoneAsset zoneAsset;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UI_CharacterCreate : MonoBehaviour
+{
+	public RaceAsset[] races;
+
+	public RaceAsset RaceAssetAtIndex(int i)
+	{
+		return races[i];
+	}
+}

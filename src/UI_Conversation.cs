@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UI_Conversation : MonoBehaviour
+{
+	public void Hide()
+	{
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UI_Gems : MonoBehaviour
+{
+	public Text inGameGemCount;
+
+	public void UpdateGemCount(int gems)
+	{
+		inGameGemCount.text = gems.ToString();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UI_GiftSpinner : MonoBehaviour
+{
+	public void ShowDefaultSpin()
+	{
+		gameObject.SetActive(true);
+	}
+}

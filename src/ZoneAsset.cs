@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ZoneAsset : ScriptableObject
+{
+	public int zoneId;
+	public bool survival;
+}
