@@ -21,6 +21,12 @@ static class Play
 		return Program.Load();
 	}
 
+	// An RPC arriving from another player.
+	public static void Rpc(GameController game, string method, params object[] args)
+	{
+		game.transform.children[0].gameObject.GetComponent<PhotonView>().RPC(method, PhotonNetwork.player, args);
+	}
+
 	public static string Output(Action act)
 	{
 		TextWriter console = Console.Out;
