@@ -21,10 +21,15 @@ static class Play
 		return Program.Load();
 	}
 
+	public static ServerController Server(GameController game)
+	{
+		return game.transform.children[0].gameObject.GetComponent<ServerController>();
+	}
+
 	// An RPC arriving from another player.
 	public static void Rpc(GameController game, string method, params object[] args)
 	{
-		game.transform.children[0].gameObject.GetComponent<PhotonView>().RPC(method, PhotonNetwork.player, args);
+		Server(game).photonView.RPC(method, PhotonNetwork.player, args);
 	}
 
 	public static string Output(Action act)
