@@ -44,8 +44,9 @@ public static class Program
 		}
 		hud.shop.prefab = new GameObject("ShopSlot", typeof(UI_ShopSellItem));
 		Scene.Fill(hud.shop.prefab);
-		hud.playerIndicator.indicatorPrefab = new GameObject("Indicator", typeof(PlayerIndicator), typeof(Image));
-		hud.playerIndicator.indicatorPrefab.GetComponent<PlayerIndicator>().image = hud.playerIndicator.indicatorPrefab.GetComponent<Image>();
+		var indicator = new GameObject("Indicator", typeof(PlayerIndicator), typeof(Image));
+		indicator.GetComponent<PlayerIndicator>().image = indicator.GetComponent<Image>();
+		hud.playerIndicator.indicatorPrefab = indicator;
 		foreach (Component panel in new Component[] { hud.yesNoPrompt, hud.quitPrompt, hud.options, hud.uiIap, hud.giftSpinner, hud.gameover })
 			panel.gameObject.SetActive(false);
 
