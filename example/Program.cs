@@ -123,6 +123,8 @@ public static class Program
 		}
 		if (type == typeof(PhotonPlayer))
 			return PhotonPlayer.Find(int.Parse(arg)) ?? new PhotonPlayer(false, int.Parse(arg));
+		if (type == typeof(PhotonMessageInfo))
+			return new PhotonMessageInfo((PhotonPlayer)Convert(arg, typeof(PhotonPlayer)));
 		if (type == typeof(ItemAsset))
 			return GameController.instance.itemList.Item(int.Parse(arg));
 		if (typeof(ScriptableObject).IsAssignableFrom(type))

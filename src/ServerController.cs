@@ -93,14 +93,18 @@ public class ServerController : MonoBehaviour
 	}
 
 	[PunRPC]
-	void RpcLoadCld (string file)
+	void RpcLoadCld (string file, PhotonMessageInfo info)
 	{
+		if (!info.sender.isMasterClient)
+			return;
 		GameController.instance.social.LoadSaveFromUID (file);
 	}
 
 	[PunRPC]
-	void RpcLoadData (byte[] data)
+	void RpcLoadData (byte[] data, PhotonMessageInfo info)
 	{
+		if (!info.sender.isMasterClient)
+			return;
 		ES2.SaveRaw (data, Definitions.m_CharacterSavePath);
 		GameController.instance.goods.RefreshFromSave ();
 		GameController.instance.hud.inventory.Load ();
@@ -129,12 +133,16 @@ public class ServerController : MonoBehaviour
 	}
 	
 	[PunRPC]
-	void RpcFreeWillly(){
+	void RpcFreeWillly(PhotonMessageInfo info){
+		if (!info.sender.isMasterClient)
+			return;
 		GameController.instance.FreeWilly ();
 	}
 
 	[PunRPC]
-	void RpcJailWillly(){
+	void RpcJailWillly(PhotonMessageInfo info){
+		if (!info.sender.isMasterClient)
+			return;
 		GameController.instance.goods.ManWTF ();
 	}
 

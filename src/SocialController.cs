@@ -192,6 +192,8 @@ public class SocialController : MonoBehaviour
 	
 	void LoadGameData ()
 	{
+		if (CloudSavedGameMetaData == null)
+			return;
 		ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
 		savedGameClient.ReadBinaryData ( CloudSavedGameMetaData, OnSavedGameDataRead );
 	}
@@ -272,6 +274,7 @@ public class SocialController : MonoBehaviour
 
 			MyAnalytics.LogClick("ImageUploadFail", "Click");
 		}
+		upload.Dispose();
 	}
 	
 	void UploadCallBack (IShareResult result){

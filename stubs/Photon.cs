@@ -23,6 +23,8 @@ public class PhotonPlayer
 		ID = id;
 	}
 
+	public bool isMasterClient { get { return PhotonNetwork.otherPlayers.All(p => p.ID > ID); } }
+
 	public override string ToString() { return ID.ToString(); }
 
 	public static PhotonPlayer Find(int id)
@@ -36,13 +38,20 @@ public static class PhotonNetwork
 	public static bool offlineMode;
 	public static PhotonPlayer player = new PhotonPlayer(true, 1);
 	public static PhotonPlayer[] otherPlayers = new PhotonPlayer[0];
-	public static bool isMasterClient { get { return otherPlayers.All(p => p.ID > player.ID); } }
+	public static bool isMasterClient { get { return player.isMasterClient; } }
 
 	public static void Disconnect()
 	{
 		Debug.Log("Disconnected");
 		otherPlayers = new PhotonPlayer[0];
 	}
+}
+
+public struct PhotonMessageInfo
+{
+	public PhotonPlayer sender;
+
+	public PhotonMessageInfo(PhotonPlayer sender) { this.sender = sender; }
 }
 
 public class PhotonView : MonoBehaviour
@@ -69,8 +78,11 @@ public class PhotonView : MonoBehaviour
 		foreach (Component component in gameObject.components)
 		{
 			MethodInfo method = component.GetType().GetMethod(methodName, UnityEngine.Object.Members);
-			if (method != null && method.IsDefined(typeof(PunRPC)))
-				method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, parameters, null);
+			if (method == null || !method.IsDefined(typeof(PunRPC)))
+				continue;
+			// A handler that takes a PhotonMessageInfo last is told who sent the call: here, this player.
+			object[] args = method.GetParameters().Length > parameters.Length ? parameters.Append(new PhotonMessageInfo(PhotonNetwork.player)).ToArray() : parameters;
+			method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 	}
 

@@ -278,7 +278,7 @@ namespace UnityEngine
 	}
 
 	// Posts for real, but to WWW.host on this machine: the address keeps only its path.
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public static string host = "http://127.0.0.1:8080";
 		public string error;
@@ -295,6 +295,9 @@ namespace UnityEngine
 				error = e.GetBaseException().Message;
 			}
 		}
+
+		// The post is over once the constructor returns, so nothing is left to release.
+		public void Dispose() { }
 	}
 
 	// The Android device: calls are printed, not made.

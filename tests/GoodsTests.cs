@@ -66,9 +66,17 @@ public class GoodsTests
 		Assert.False(ES2.Exists(Play.Save + "inventory"));
 
 		game = Play.Load();
+		var other = new PhotonMessageInfo(new PhotonPlayer(false, 2));
+		PhotonNetwork.otherPlayers = new[] { other.sender };
+		Play.Call(Play.Server(game), "RpcJailWillly", other);
+		Assert.False(GameController.fingHacker || game.Hacker());
 		Assert.Contains("Disconnected", Play.Output(() => Play.Rpc(game, "RpcJailWillly")));
 		Assert.True(GameController.fingHacker && game.Hacker());
 		Assert.True(ES2.Exists(Play.Save + "inventory"));
+		// Jailing online disconnected, which empties the room.
+		PhotonNetwork.otherPlayers = new[] { other.sender };
+		Play.Call(Play.Server(game), "RpcFreeWillly", other);
+		Assert.True(game.Hacker());
 		Play.Rpc(game, "RpcFreeWillly");
 		Assert.False(GameController.fingHacker || game.Hacker());
 	}

@@ -26,7 +26,7 @@ static class Play
 		return game.transform.children[0].gameObject.GetComponent<ServerController>();
 	}
 
-	// An RPC arriving from another player.
+	// An RPC arriving here; a handler that asks who sent it is told: this player.
 	public static void Rpc(GameController game, string method, params object[] args)
 	{
 		Server(game).photonView.RPC(method, PhotonNetwork.player, args);

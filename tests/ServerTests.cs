@@ -86,6 +86,10 @@ public class ServerTests
 		byte[] save = ES2.LoadRaw(Definitions.m_CharacterSavePath);
 
 		game = Play.Load();
+		PhotonPlayer other = new PhotonPlayer(false, 2);
+		PhotonNetwork.otherPlayers = new[] { other };
+		Play.Call(Play.Server(game), "RpcLoadData", save, new PhotonMessageInfo(other));
+		Assert.Equal("0", game.hud.uiGems.inGameGemCount.text);
 		Play.Rpc(game, "RpcLoadData", save);
 		Assert.Equal("33", game.hud.uiGems.inGameGemCount.text);
 		Assert.Equal((2, 3), (game.hud.inventory.InventorySlotItemId(0), game.hud.inventory.InventorySlotItemQty(0)));
@@ -94,6 +98,8 @@ public class ServerTests
 		Play.Call(game.social, "OnApplicationPause", false);
 		Play.Call(game.social, "OnApplicationPause", true);
 		game.goods.AddGem(1);
+		Play.Call(Play.Server(game), "RpcLoadCld", game.uid, new PhotonMessageInfo(other));
+		Assert.Equal(34, game.goods.Gems);
 		Play.Rpc(game, "RpcLoadCld", game.uid);
 		Assert.Equal(33, game.goods.Gems);
 	}
