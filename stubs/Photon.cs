@@ -23,7 +23,7 @@ public class PhotonPlayer
 		ID = id;
 	}
 
-	public bool isMasterClient { get { return PhotonNetwork.otherPlayers.All(p => p.ID > ID); } }
+	public bool isMasterClient { get { return PhotonNetwork.otherPlayers.Prepend(PhotonNetwork.player).All(p => p.ID >= ID); } }
 
 	public override string ToString() { return ID.ToString(); }
 
