@@ -125,8 +125,9 @@ public class GoodsController : MonoBehaviour
         // The crypto keys are set here in Awake, before Load, so the balance is read and held
         // under these keys from the start.
         ObscuredPrefs.CryptoKey = Definitions.AAEnKey;
+        ObscuredInt.SetNewCryptoKey(92173826);
         // Load runs in Awake, so Start can push the loaded balance to the HUD.
-        ObscuredInt.SetNewCryptoKey(92173826); Load();
+        Load();
 
     }
 
@@ -179,8 +180,7 @@ void OnFingHackerDetected()
 	{
 		if( ES2.Exists(Definitions.m_CharacterSavePath + "&tag=gems") )
         {
-			int _gems = ES2.Load<int>(Definitions.m_CharacterSavePath + "&tag=gems");			
-			gems = _gems;
+			gems = ES2.Load<int>(Definitions.m_CharacterSavePath + "&tag=gems");
 
             
 		}
@@ -274,8 +274,7 @@ void OnFingHackerDetected()
     {
         if (ES2.Exists(Definitions.m_CharacterSavePath + "&tag=gems"))
         {
-            int _gems = ES2.Load<int>(Definitions.m_CharacterSavePath + "&tag=gems");			
-            gems = _gems;
+            gems = ES2.Load<int>(Definitions.m_CharacterSavePath + "&tag=gems");
             GameController.instance.hud.uiGems.UpdateGemCount(Gems);
         }
         else
