@@ -129,7 +129,10 @@ public class HudController : MonoBehaviour
 	/// close it.
 	/// </summary>
 	public void ShowSell()
-	{        ShowInventory( true );        charInfo.Hide();        sellScreen.Show();
+	{
+		ShowInventory( true );
+		charInfo.Hide();
+		sellScreen.Show();
         menuItems.SetActive(false);
 	}
     public void ShowShop(ItemAsset[] items)
