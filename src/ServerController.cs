@@ -83,8 +83,7 @@ public class ServerController : MonoBehaviour
 	[PunRPC]
 	public void RpcGetTime(){
 		GameController.instance.time.ResetLoop ();
-		int day = (int)GameController.instance.time.day;
-		photonView.RPC ("RpcSetTime", PhotonTargets.Others, GameController.instance.time.currentTime, day);
+		photonView.RPC ("RpcSetTime", PhotonTargets.Others, GameController.instance.time.currentTime, GameController.instance.time.day);
 	}
 	
 	[PunRPC]
@@ -120,16 +119,16 @@ public class ServerController : MonoBehaviour
 	[PunRPC]
 	void RPCRequestInv(PhotonPlayer req){
 		int[] iids = new int[25];
-		int[] qqq = new int[25];
+		int[] qtys = new int[25];
 		for (int i=0; i<25; ++i) {
 			iids[i] = GameController.instance.hud.inventory.InventorySlotItemId (i);
-			qqq[i] = GameController.instance.hud.inventory.InventorySlotItemQty (i);
+			qtys[i] = GameController.instance.hud.inventory.InventorySlotItemQty (i);
 		}
 		int gems = GameController.instance.goods.Gems;
 		string showGems = GameController.instance.hud.uiGems.inGameGemCount.text;
-		bool p = GameController.instance.goods.Purchased ();
+		bool purchased = GameController.instance.goods.Purchased ();
 		double old = GameController.instance.HowOldAreYou ();
-		photonView.RPC ("PunVerifyItemsExtra", req, iids, qqq, gems, showGems, p);
+		photonView.RPC ("PunVerifyItemsExtra", req, iids, qtys, gems, showGems, purchased);
 	}
 	
 	[PunRPC]
@@ -149,25 +148,25 @@ public class ServerController : MonoBehaviour
 	[PunRPC]
 	void RPCRequestStore(PhotonPlayer req){
 		int[] iids = new int[150];
-		int[] qqq = new int[150];
+		int[] qtys = new int[150];
 		for (int i=0; i<150; ++i) {
 			iids[i] = GameController.instance.hud.storage.InventorySlotItemId (i);
-			qqq[i] = GameController.instance.hud.storage.InventorySlotItemQty (i);
+			qtys[i] = GameController.instance.hud.storage.InventorySlotItemQty (i);
 		}
-		photonView.RPC ("PunVerifyItems", req, iids, qqq);
+		photonView.RPC ("PunVerifyItems", req, iids, qtys);
 	}
 
 	[PunRPC]
-	void PunVerifyItemsExtra(int[] iids, int[] qqq, int gems, string showGems, bool p){
-		PunVerifyItems (iids, qqq);
-		GameController.instance.hud.chat.ChatMessage ("gems " + gems + ", shown " + showGems + ", purchased " + p);
+	void PunVerifyItemsExtra(int[] iids, int[] qtys, int gems, string showGems, bool purchased){
+		PunVerifyItems (iids, qtys);
+		GameController.instance.hud.chat.ChatMessage ("gems " + gems + ", shown " + showGems + ", purchased " + purchased);
 	}
 
 	[PunRPC]
-	void PunVerifyItems(int[] iids, int[] qqq){
+	void PunVerifyItems(int[] iids, int[] qtys){
 		for (int i=0; i<iids.Length; ++i) {
 			if(iids[i] != 0)
-				GameController.instance.hud.chat.ChatMessage (iids[i] + " x " + qqq[i]);
+				GameController.instance.hud.chat.ChatMessage (iids[i] + " x " + qtys[i]);
 		}
 	}
 
