@@ -327,7 +327,7 @@ public class SocialController : MonoBehaviour
 	public void SigninGoogle(){
 		Social.localUser.Authenticate((bool success) => {
 			if (success) {
-				PlayerPrefs.SetInt("googleplay", (int)1);
+				PlayerPrefs.SetInt("googleplay", 1);
 			}
 		});
 	}
@@ -337,7 +337,7 @@ public class SocialController : MonoBehaviour
 		GameController.instance.sound.PlayClick();
 		Social.localUser.Authenticate((bool success) => {
 			if (success) {
-				PlayerPrefs.SetInt("googleplay", (int)1);
+				PlayerPrefs.SetInt("googleplay", 1);
 				PlayGamesPlatform.Instance.ShowLeaderboardUI(scoreBoardId);
 			}
 		});
