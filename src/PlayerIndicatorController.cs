@@ -77,7 +77,7 @@ public class PlayerIndicatorController : MonoBehaviour
 		yield return wait;
 		int i = 0;
 
-		while (i < 3) {
+		while (i < indicators.Length) {
 		if(indicators[i] != null && indicators[i].photonPlayer == player){
 			indicators[i].MakeActive(false);
 		}
