@@ -39,7 +39,6 @@ public class PlayerIndicatorController : MonoBehaviour
 		}
 
 		try {
-		bool set = false;
 		int i = 0;
 		for (i=0; i < indicators.Length; i++) {
 			if(indicators[i] == null){
@@ -60,7 +59,6 @@ public class PlayerIndicatorController : MonoBehaviour
 				indicators[i].player = GameController.instance.player;
 					int race = player.customProperties["race"] == null?0:(int)player.customProperties["race"];
 					indicators[i].image.sprite = GameController.instance.hud.characterCreate.RaceAssetAtIndex(race).sprite;
-				set = true;
 				break;
 			}
 		}
