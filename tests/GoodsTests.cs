@@ -7,7 +7,7 @@ public class GoodsTests
 	[InlineData(120, "120", false)]
 	[InlineData(10000, "10000", false)]
 	[InlineData(10001, "0", true)]
-	public void G1_SavedBalanceLoadsAtStart(int saved, string shown, bool flagged)
+	public void SavedBalanceLoadsAtStart(int saved, string shown, bool flagged)
 	{
 		GameController game = Play.Load(() => ES2.Save(saved, Play.Save + "gems"));
 		Assert.Equal(shown, game.hud.uiGems.inGameGemCount.text);
@@ -16,7 +16,7 @@ public class GoodsTests
 	}
 
 	[Fact]
-	public void G2_AddAndRemoveSave()
+	public void AddAndRemoveSave()
 	{
 		GameController game = Play.Load();
 		string output = Play.Output(() => game.goods.AddGem(30));
@@ -29,7 +29,7 @@ public class GoodsTests
 	}
 
 	[Fact]
-	public void G3_BigSpenderWithoutPurchase()
+	public void BigSpenderWithoutPurchase()
 	{
 		GameController game = Play.Load();
 		game.goods.Spent(500);
@@ -45,7 +45,7 @@ public class GoodsTests
 	}
 
 	[Fact]
-	public void G4_RefreshFromSave()
+	public void RefreshFromSave()
 	{
 		GameController game = Play.Load();
 		ES2.Save(75, Play.Save + "gems");
@@ -57,7 +57,7 @@ public class GoodsTests
 	}
 
 	[Fact]
-	public void G5_HackerIsJailedAndFreed()
+	public void HackerIsJailedAndFreed()
 	{
 		GameController game = Play.Load();
 		PhotonNetwork.offlineMode = true;

@@ -18,7 +18,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void H1_StartState()
+	public void StartState()
 	{
 		Camera.main.aspect = 4f / 3f;
 		HudController hud;
@@ -32,7 +32,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void H2_InventoryToggles()
+	public void InventoryToggles()
 	{
 		HudController hud = Play.Load().hud;
 		hud.ShowInventory(true);
@@ -45,7 +45,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void H3_PanelsOpenInsideTheInventory()
+	public void PanelsOpenInsideTheInventory()
 	{
 		HudController hud = Play.Load().hud;
 		hud.ShowSell();
@@ -61,7 +61,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void H4_PanelsSwitch()
+	public void PanelsSwitch()
 	{
 		HudController hud = Play.Load().hud;
 		hud.ShowCrafting();
@@ -85,7 +85,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void H5_Overlays()
+	public void Overlays()
 	{
 		HudController hud = Play.Load().hud;
 		hud.ShowOptions();
@@ -107,7 +107,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void H6_GameAndMenu()
+	public void GameAndMenu()
 	{
 		HudController hud = Play.Load().hud;
 		hud.StartGame();
@@ -129,7 +129,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void H7_LeaveGame()
+	public void LeaveGame()
 	{
 		GameController game = Play.Load();
 		PhotonNetwork.offlineMode = true;
@@ -148,7 +148,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void S1_Shop()
+	public void Shop()
 	{
 		GameController game = Play.Load();
 		ShopController shop = game.hud.shop;
@@ -173,7 +173,7 @@ public class HudTests
 	}
 
 	[Fact]
-	public void P1_Indicators()
+	public void Indicators()
 	{
 		PlayerIndicatorController indicators = Play.Load().hud.playerIndicator;
 		PhotonPlayer two = Remote(2, 1);

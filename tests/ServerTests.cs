@@ -16,7 +16,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void N1_SendChat()
+	public void SendChat()
 	{
 		GameController game = Play.Load();
 		Assert.Equal("RPC RpcChat -> All (hi)\n", Play.Output(() => Play.Server(game).SendChat("hi")));
@@ -24,7 +24,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void N2_GetEnabledTeleporter()
+	public void GetEnabledTeleporter()
 	{
 		GameController game = Play.Load();
 		var two = new PhotonPlayer(false, 2);
@@ -41,7 +41,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void N3_StartingGame()
+	public void StartingGame()
 	{
 		GameController game = Play.Load();
 		Assert.Equal("RPC RpcStartingGame -> Others ()\n", Play.Output(Play.Server(game).StartingGame));
@@ -50,7 +50,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void N4_GetTime()
+	public void GetTime()
 	{
 		GameController game = Play.Load();
 		game.time.SetTime(1250, 2);
@@ -61,7 +61,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void N5_LastManResetsZone()
+	public void LastManResetsZone()
 	{
 		GameController game = Play.Load();
 		var two = new PhotonPlayer(false, 2);
@@ -78,7 +78,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void N6_LoadDataAndCloud()
+	public void LoadDataAndCloud()
 	{
 		GameController game = LoadWithStorage();
 		game.goods.AddGem(33);
@@ -105,7 +105,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void N7_RequestsReachTheVerifiers()
+	public void RequestsReachTheVerifiers()
 	{
 		GameController game = LoadWithStorage();
 		game.hud.inventory.AddToInventory(game.itemList.Item(2), 4, false);
@@ -116,7 +116,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void N8_RemoveItemFromStore()
+	public void RemoveItemFromStore()
 	{
 		GameController game = LoadWithStorage();
 		Play.Rpc(game, "RpcRemoveItemFromStore", 0);
@@ -124,7 +124,7 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void N9_AddAndPurchase()
+	public void AddAndPurchase()
 	{
 		GameController game = Play.Load();
 		Play.Rpc(game, "RpcAdd", 99, 5);

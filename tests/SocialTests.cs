@@ -14,7 +14,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void C1_GoogleSignIn()
+	public void GoogleSignIn()
 	{
 		GameController game = Play.Load();
 		PlayerPrefs.SetInt("googleplay", 0);
@@ -24,7 +24,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void C2_PauseSavesToCloud()
+	public void PauseSavesToCloud()
 	{
 		GameController game = Play.Load();
 		Assert.DoesNotContain("CloudSaved", Pause(game, false));
@@ -43,7 +43,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void C3_LoadFromCloud()
+	public void LoadFromCloud()
 	{
 		GameController game = Play.Load();
 		game.goods.AddGem(40);
@@ -59,7 +59,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void C4_LoadSaveFromUID()
+	public void LoadSaveFromUID()
 	{
 		byte[] save = Encoding.UTF8.GetBytes("gems=12\nconfirmhack=true\ninventory=2\ninventoryQty=3\nstorage=3\nstorageQty=1\n");
 		GameController game = Play.Load();
@@ -74,7 +74,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void C5_PostFacebook()
+	public void PostFacebook()
 	{
 		GameController game = Play.Load();
 		Button button = game.social.transform.children[0].gameObject.GetComponent<Button>();
@@ -91,7 +91,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void C6_ScoresAndAchievements()
+	public void ScoresAndAchievements()
 	{
 		GameController game = Play.Load();
 		Assert.Contains("Score 300 -> LEADERBOARD_ID_PLACEHOLDER", Play.Output(() => game.social.PostHighScore(300)));
@@ -102,7 +102,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void C7_Sharing()
+	public void Sharing()
 	{
 		GameController game = Play.Load();
 		string output = Play.Output(game.social.ShareOthers);
